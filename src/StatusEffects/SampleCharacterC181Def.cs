@@ -1,0 +1,20 @@
+using LBoL.ConfigData;
+using System.Collections.Generic;
+using LBoLEntitySideloader;
+using SampleCharacterMod.StatusEffects;
+namespace SampleCharacterMod.StatusEffects
+{
+    /// <summary>
+    /// Config for SampleCharacterC181: the count is shown and Spirit is listed as a related effect.
+    /// </summary>
+    public sealed class SampleCharacterC181Def : SampleCharacterStatusEffectTemplate
+    {
+        public override StatusEffectConfig MakeConfig()
+        {
+            var c = SampleCharacterStatusEffectTemplate.GetDefaultStatusEffectConfig();
+            c.RelativeEffects = new List<string>() { "Spirit" };
+            c.HasCount = true;
+            return c;
+        }
+    }
+}
