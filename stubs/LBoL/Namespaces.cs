@@ -1,0 +1,37 @@
+// Stand-in for the game: namespaces that the plug-in only imports. A namespace exists in an
+// assembly only through a type, so each holds an internal marker.
+namespace LBoL.EntityLib.Adventures.Common { internal static class NamespaceMarker { } }
+namespace LBoL.EntityLib.Adventures.Shared { internal static class NamespaceMarker { } }
+namespace LBoL.EntityLib.Cards.Character.Cirno { internal static class NamespaceMarker { } }
+namespace LBoL.EntityLib.Cards.Character.Reimu { internal static class NamespaceMarker { } }
+namespace LBoL.EntityLib.Cards.Character.Sakuya { internal static class NamespaceMarker { } }
+namespace LBoL.EntityLib.Cards.Neutral.NoColor { internal static class NamespaceMarker { } }
+namespace LBoL.EntityLib.Cards.Neutral.TwoColor { internal static class NamespaceMarker { } }
+namespace LBoL.EntityLib.StatusEffects { internal static class NamespaceMarker { } }
+namespace LBoL.EntityLib.StatusEffects.Basic { internal static class NamespaceMarker { } }
+namespace LBoL.EntityLib.StatusEffects.Cirno { internal static class NamespaceMarker { } }
+namespace LBoL.EntityLib.StatusEffects.Enemy { internal static class NamespaceMarker { } }
+namespace LBoL.EntityLib.StatusEffects.Enemy.Yukari { internal static class NamespaceMarker { } }
+namespace LBoL.EntityLib.StatusEffects.ExtraTurn { internal static class NamespaceMarker { } }
+namespace LBoL.EntityLib.StatusEffects.Koishi { internal static class NamespaceMarker { } }
+namespace LBoL.EntityLib.StatusEffects.Marisa { internal static class NamespaceMarker { } }
+namespace LBoL.EntityLib.StatusEffects.Neutral.Black { internal static class NamespaceMarker { } }
+namespace LBoL.EntityLib.StatusEffects.Neutral.Blue { internal static class NamespaceMarker { } }
+namespace LBoL.EntityLib.StatusEffects.Neutral.Green { internal static class NamespaceMarker { } }
+namespace LBoL.EntityLib.StatusEffects.Neutral.MultiColor { internal static class NamespaceMarker { } }
+namespace LBoL.EntityLib.StatusEffects.Neutral.NoColor { internal static class NamespaceMarker { } }
+namespace LBoL.EntityLib.StatusEffects.Neutral.Red { internal static class NamespaceMarker { } }
+namespace LBoL.EntityLib.StatusEffects.Neutral.TwoColor { internal static class NamespaceMarker { } }
+namespace LBoL.EntityLib.StatusEffects.Neutral.White { internal static class NamespaceMarker { } }
+namespace LBoL.EntityLib.StatusEffects.Others { internal static class NamespaceMarker { } }
+namespace LBoL.EntityLib.StatusEffects.Reimu { internal static class NamespaceMarker { } }
+namespace LBoL.EntityLib.StatusEffects.Sakuya { internal static class NamespaceMarker { } }
+namespace LBoL.Presentation { internal static class NamespaceMarker { } }
+namespace LBoL.Presentation.Bullets { internal static class NamespaceMarker { } }
+namespace LBoL.Presentation.UI { internal static class NamespaceMarker { } }
+namespace LBoL.Presentation.UI.ChatterSystem { internal static class NamespaceMarker { } }
+namespace LBoL.Presentation.UI.ExtraWidgets { internal static class NamespaceMarker { } }
+namespace LBoL.Presentation.UI.Panels { internal static class NamespaceMarker { } }
+namespace LBoL.Presentation.UI.Transitions { internal static class NamespaceMarker { } }
+namespace LBoL.Presentation.UI.Widgets { internal static class NamespaceMarker { } }
+namespace LBoL.Core.Stations { internal static class NamespaceMarker { } }
