@@ -170,7 +170,7 @@ namespace Example
                 + string.Join(", ", u.StatusEffects.Select(se => $"{se.Id} {se.Level} (count {se.Count})"));
             lines.Add(UnitLine(Battle.Player));
             lines.AddRange(Battle.EnemyGroup.All.Select(UnitLine));
-            lines.Add($"Money {GameRun.Money}, power {GameRun.Power}, mana {Battle.BattleMana} (each turn {Battle.TurnMana})");
+            lines.Add($"Money {GameRun.Money}, power {GameRun.Power}, mana {Battle.BattleMana} (each turn {Battle.TurnMana}), blue point {Battle.Stats.BluePoint}");
             string Zone(string name, IEnumerable<Card> cards) => $"{name}: {string.Join(", ", cards)}";
             lines.Add(string.Join(" | ", Zone("Hand", Battle.Hand), Zone("Draw", Battle.DrawZone), Zone("Discard", Battle.DiscardZone), Zone("Exile", Battle.ExileZone)));
             return string.Join(Environment.NewLine, lines);
