@@ -171,8 +171,11 @@ namespace Example
             lines.Add(UnitLine(Battle.Player));
             lines.AddRange(Battle.EnemyGroup.All.Select(UnitLine));
             lines.Add($"Money {GameRun.Money}, power {GameRun.Power}, mana {Battle.BattleMana} (each turn {Battle.TurnMana}), blue point {Battle.Stats.BluePoint}");
-            string Zone(string name, IEnumerable<Card> cards) => $"{name}: {string.Join(", ", cards)}";
+            string Show(Card c) => c + (c.DeckCounter != null ? $" ({c.DeckCounter} uses)" : "")
+                + (c.CardType == CardType.Friend ? $" (loyalty {c.Loyalty}{(c.Summoned ? ", summoned" : "")})" : "");
+            string Zone(string name, IEnumerable<Card> cards) => $"{name}: {string.Join(", ", cards.Select(Show))}";
             lines.Add(string.Join(" | ", Zone("Hand", Battle.Hand), Zone("Draw", Battle.DrawZone), Zone("Discard", Battle.DiscardZone), Zone("Exile", Battle.ExileZone)));
+            lines.Add(Zone("Deck", GameRun.BaseDeck));
             return string.Join(Environment.NewLine, lines);
         }
     }

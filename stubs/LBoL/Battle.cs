@@ -285,7 +285,7 @@ namespace LBoL.Core.Battle
             }
             else if (!TryPay(card, out consuming))
             {
-                return $"mana {BattleMana} does not pay {card} ({card.Cost}{(card.IsXCost ? " + X" : "")})";
+                return $"mana {BattleMana} does not pay {card} ({(card.IsXCost ? card.XCostRequiredMana + " + X" : card.Cost)})";
             }
             var summoning = card.CardType == CardType.Friend && !card.Summoned;
             Resolve(new UseCardAction(card, new UnitSelector(card.TargetType, target), consuming, precondition, summoning));
@@ -308,7 +308,7 @@ namespace LBoL.Core.Battle
         };
 
         /// <summary>Pays coloured needs with that colour, then Philosophy; hybrid and any with whatever is
-        /// left, Philosophy last. An X cost then takes what the card claims of the rest.</summary>
+        /// left, Philosophy last. An X cost pays its required mana, then takes what the card claims of the rest.</summary>
         private bool TryPay(Card card, out ManaGroup paid)
         {
             var rest = BattleMana;
@@ -320,7 +320,7 @@ namespace LBoL.Core.Battle
                 spent.SetValue(color, spent.GetValue(color) + n);
                 return need - n;
             }
-            var cost = card.Cost;
+            var cost = card.IsXCost ? card.XCostRequiredMana : card.Cost;
             var ok = ManaColors.SingleColors.All(c => Take(ManaColor.Philosophy, Take(c, cost.GetValue(c))) == 0)
                 && PayOrder.Aggregate(cost.Hybrid, (need, c) => Take(c, need)) == 0
                 && PayOrder.Aggregate(cost.Any, (need, c) => Take(c, need)) == 0;

@@ -41,7 +41,7 @@ namespace LBoL.Core.Cards
         public ManaGroup TurnCostDelta { get; set; }
         public ManaGroup Cost => BaseCost + TurnCostDelta;
         public bool IsXCost => Config.IsXCost;
-        public ManaGroup XCostRequiredMana => Cost;
+        public ManaGroup XCostRequiredMana => ConfigCost;
 
         /// <summary>The part of the pooled mana that an X cost takes; all of it unless a card says otherwise.</summary>
         public virtual ManaGroup GetXCostFromPooled(ManaGroup pooledMana) => pooledMana;
