@@ -57,7 +57,6 @@ namespace SampleCharacterMod.Config
             return new StatusEffectConfig
             {
                 Type = StatusEffectType.Positive,
-                HasLevel = true,
                 RelativeEffects = new List<string>(),
             };
         }

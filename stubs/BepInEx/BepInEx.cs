@@ -41,14 +41,11 @@ namespace BepInEx
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class BepInProcess : Attribute
     {
-        public BepInProcess(string ProcessName) { this.ProcessName = ProcessName; }
-
-        public string ProcessName { get; }
+        public BepInProcess(string ProcessName) { }
     }
 
     public sealed class PluginInfo
     {
-        public BepInPlugin Metadata { get; internal set; }
         public string Location { get; internal set; }
         public BaseUnityPlugin Instance { get; internal set; }
     }
@@ -106,10 +103,10 @@ namespace BepInEx.Bootstrap
                 log.LogError($"Could not load [{metadata.Name} {metadata.Version}] because it has missing dependencies: {string.Join(", ", missing)}");
                 return null;
             }
-            var info = new PluginInfo { Metadata = metadata, Location = type.Assembly.Location };
+            var info = new PluginInfo { Location = type.Assembly.Location };
             PluginInfos[metadata.GUID] = info;
             log.LogInfo($"Loading [{metadata.Name} {metadata.Version}]");
-            info.Instance = (BaseUnityPlugin)new GameObject(metadata.GUID).AddComponent(type);
+            info.Instance = (BaseUnityPlugin)new GameObject().AddComponent(type);
             Call(info.Instance, "Awake");
             return info;
         }
@@ -218,7 +215,7 @@ namespace BepInEx.Configuration
 
 namespace BepInEx.Logging
 {
-    public enum LogLevel { Fatal, Error, Warning, Message, Info, Debug }
+    public enum LogLevel { Error, Warning, Info, Debug }
 
     public static class Logger
     {

@@ -7,11 +7,11 @@ namespace LBoL.Base
 {
     public enum ManaColor { Any, White, Blue, Black, Red, Green, Colorless, Philosophy, Hybrid }
 
-    public enum Rarity { Common, Uncommon, Rare, Mythic }
+    public enum Rarity { Common, Uncommon, Rare }
 
-    public enum CardType { Unknown, Attack, Defense, Skill, Ability, Friend, Tool, Status, Misfortune }
+    public enum CardType { Attack, Defense, Skill, Ability, Friend }
 
-    public enum TargetType { Nobody, SingleEnemy, AllEnemies, RandomEnemy, Self, All }
+    public enum TargetType { Nobody, SingleEnemy, AllEnemies, Self }
 
     public enum StatusEffectType { Positive, Negative, Special }
 
@@ -35,7 +35,6 @@ namespace LBoL.Base
         Soulbound = 1 << 7,
         Debuff = 1 << 8,
         ThrowAway = 1 << 9,
-        Ethereal = 1 << 10,
     }
 
     public static class ManaColors
@@ -110,14 +109,14 @@ namespace LBoL.Base
 
         public static ManaGroup operator -(ManaGroup a, ManaGroup b) => Combine(a, b, -1);
 
-        /// <summary>Parses one letter a mana: W U B R G C P (and A for any).</summary>
+        /// <summary>Parses one letter a mana: W U B R G C P.</summary>
         public static ManaGroup Parse(string text)
         {
             var m = Empty;
             foreach (var ch in text)
             {
                 var color = ManaColors.FromShortName(ch);
-                if ((int)color < 0 || color == ManaColor.Hybrid) throw new FormatException($"'{ch}' is not a mana");
+                if (color <= ManaColor.Any || color == ManaColor.Hybrid) throw new FormatException($"'{ch}' is not a mana");
                 m.SetValue(color, m.GetValue(color) + 1);
             }
             return m;

@@ -36,13 +36,8 @@ namespace LBoL.Core.Battle
 
         public EnemyUnit GetEnemy(BattleController battle) => SelectedEnemy;
 
-        public IEnumerable<Unit> GetUnits(BattleController battle) => Type switch
-        {
-            TargetType.SingleEnemy => new Unit[] { SelectedEnemy },
-            TargetType.Self => new Unit[] { battle.Player },
-            TargetType.Nobody => Array.Empty<Unit>(),
-            _ => battle.AllAliveEnemies,
-        };
+        public IEnumerable<Unit> GetUnits(BattleController battle) =>
+            Type == TargetType.SingleEnemy ? new Unit[] { SelectedEnemy } : battle.AllAliveEnemies;
     }
 
     public sealed class BattleStats
@@ -397,8 +392,8 @@ namespace LBoL.Core.Randoms
 
         internal Func<CardType, bool> Allows { get; }
 
-        public static CardTypeWeightTable CanBeLoot { get; } = new CardTypeWeightTable(t =>
-            t == CardType.Attack || t == CardType.Defense || t == CardType.Skill || t == CardType.Ability || t == CardType.Friend);
+        /// <summary>Every card type that the stand-in knows can be loot.</summary>
+        public static CardTypeWeightTable CanBeLoot { get; } = new CardTypeWeightTable(_ => true);
     }
 
     /// <summary>Which registered cards a roll may give: pooled ones of the allowed rarity, owner and type.</summary>

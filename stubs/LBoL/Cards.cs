@@ -88,7 +88,6 @@ namespace LBoL.Core.Cards
             }
             IsPlentiful = PlentifulMana.HasValue;
             IsExile = Keywords.HasFlag(Keyword.Exile);
-            IsEthereal = Keywords.HasFlag(Keyword.Ethereal);
         }
 
         internal void EnterBattle(BattleController battle)

@@ -57,7 +57,6 @@ namespace LBoL.ConfigData
     {
         public string Id { get; set; }
         public StatusEffectType Type { get; set; }
-        public bool HasLevel { get; set; }
         public bool HasCount { get; set; }
         public List<string> RelativeEffects { get; set; }
     }

@@ -16,7 +16,7 @@ namespace LBoL.Core
 
     public enum CardZone { None, Draw, Hand, Discard, Exile, PlayArea }
 
-    public enum GunType { Single, Multi }
+    public enum GunType { Single }
 
     public enum GameEventPriority { Default = 0 }
 
@@ -284,10 +284,8 @@ namespace LBoL.Core
             return card;
         }
 
-        public static T CreateCard<T>(bool upgraded = false) where T : Card => (T)CreateCard(typeof(T).Name, upgraded);
-
         public static Card[] CreateCards<T>(int count, bool upgraded) where T : Card =>
-            Enumerable.Range(0, count).Select(_ => (Card)CreateCard<T>(upgraded)).ToArray();
+            Enumerable.Range(0, count).Select(_ => CreateCard(typeof(T).Name, upgraded)).ToArray();
 
         public static UltimateSkill CreateUltimateSkill(string id) => (UltimateSkill)Activator.CreateInstance(Types[id]);
 

@@ -28,9 +28,7 @@ namespace LBoLEntitySideloader
 
     public sealed class TemplateSequenceTable
     {
-        public TemplateSequenceTable(int start) { Start = start; }
-
-        public int Start { get; }
+        public TemplateSequenceTable(int start) { }
     }
 
     public static class EntityManager

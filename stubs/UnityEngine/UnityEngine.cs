@@ -13,12 +13,6 @@ namespace UnityEngine
 
     public sealed class GameObject : Object
     {
-        public GameObject(string name) { this.name = name; }
-
-        public string name { get; }
-
-        public T AddComponent<T>() where T : Component, new() => (T)AddComponent(typeof(T));
-
         public Component AddComponent(System.Type type)
         {
             var component = (Component)System.Activator.CreateInstance(type, true);
