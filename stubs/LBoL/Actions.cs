@@ -98,12 +98,11 @@ namespace LBoL.Core.Battle.BattleActions
             this.level = level ?? 0;
             this.duration = duration ?? 0;
             this.count = count ?? 0;
-            this.limit = limit ?? 0;
         }
 
         private readonly Type type;
         private readonly Unit target;
-        private readonly int level, duration, count, limit;
+        private readonly int level, duration, count;
 
         internal override void Execute(BattleController battle)
         {
@@ -121,7 +120,6 @@ namespace LBoL.Core.Battle.BattleActions
             effect.Level = level;
             effect.Duration = duration;
             effect.Count = count;
-            effect.Limit = limit;
             target.statusEffects.Add(effect);
             effect.Add(target, battle);
             battle.Log($"{target} gets {effect}");

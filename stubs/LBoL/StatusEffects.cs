@@ -15,7 +15,6 @@ namespace LBoL.Core.StatusEffects
         public int Level { get; set; }
         public int Duration { get; set; }
         public int Count { get; set; }
-        public int Limit { get; set; }
         public bool Highlight { get; set; }
 
         /// <summary>The type from the plug-in's config; the game's own effects are Positive unless they are debuffs.</summary>
