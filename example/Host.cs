@@ -82,6 +82,7 @@ namespace Example
         {
             var words = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0) return null;
+            if (Battle.Ended) return "error: the battle has ended";
             try
             {
                 switch (words[0])

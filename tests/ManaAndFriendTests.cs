@@ -78,7 +78,6 @@ namespace Tests
             Run($"{Mana}\nhand SampleCharacterHeal\nplay SampleCharacterHeal\nhand SampleCharacterBlockAndBarrier\nplay SampleCharacterBlockAndBarrier\nhand SampleCharacterJyoon\nplay SampleCharacterJyoon\nend\nend\nend\nend\nplay SampleCharacterJyoon ultimate", "--hp 20");
             Assert.Contains("Player's death is cancelled by SampleCharacter315 2/0 count 0\nPlayer dies", Logs);
             Assert.False(Player.IsAlive);
-            Assert.NotNull(Se(Enemy(0), "NextTurnLoseGame"));
         }
 
         [Fact]

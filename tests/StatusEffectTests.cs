@@ -110,6 +110,8 @@ namespace Tests
             Assert.NotNull(Se(Player, "NextTurnLoseGame"));
             Host.Execute("end");
             Assert.False(Player.IsAlive);
+            Assert.EndsWith("Player dies\nBattle ends: lost", Logs);
+            Assert.StartsWith("error:", Host.Execute("end"));
         }
 
         [Fact]
@@ -134,6 +136,7 @@ namespace Tests
             var card = Assert.Single(Host.Battle.Hand);
             Assert.True(card.IsEthereal && card.IsExile && card.Config.Rarity == LBoL.Base.Rarity.Rare);
             Host.Execute("end");
+            Assert.Contains(card, Host.Battle.ExileZone);
             Assert.Null(Se(Player, "SampleCharacterEX1"));
             Assert.Equal(75, Player.Hp);
 

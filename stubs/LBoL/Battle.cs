@@ -59,6 +59,8 @@ namespace LBoL.Core.Battle
         public EnemyGroup EnemyGroup { get; } = new EnemyGroup();
         public IEnumerable<EnemyUnit> AllAliveEnemies => EnemyGroup.Alives;
         public bool BattleShouldEnd => !Player.IsAlive || !EnemyGroup.Alives.Any();
+        /// <summary>Set at the end of the action after which BattleShouldEnd holds; no turn or action follows.</summary>
+        public bool Ended { get; private set; }
         public BattleStats Stats { get; } = new BattleStats();
         public List<Card> TurnCardUsageHistory { get; } = new List<Card>();
         public int FriendPassiveTimes { get; set; } = 1;
@@ -100,6 +102,7 @@ namespace LBoL.Core.Battle
         /// <summary>Resolves the action, then the reactions that events collected while it ran.</summary>
         public void Resolve(BattleAction action, GameEntity source = null, ActionCause cause = ActionCause.None)
         {
+            if (Ended) return;
             var outer = reactions;
             reactions = new List<(IEnumerable<BattleAction>, GameEntity)>();
             action.Source = source;
@@ -116,6 +119,11 @@ namespace LBoL.Core.Battle
             foreach (var (actions, reactor) in collected)
             {
                 ResolveAll(actions, reactor);
+            }
+            if (!Ended && BattleShouldEnd)
+            {
+                Ended = true;
+                Log($"Battle ends: {(Player.IsAlive ? "won" : "lost")}");
             }
         }
 
@@ -207,6 +215,7 @@ namespace LBoL.Core.Battle
 
         private void StartPlayerTurn(bool extra)
         {
+            if (Ended) return;
             Player.IsExtraTurn = extra;
             TurnCardUsageHistory.Clear();
             var args = new UnitEventArgs { Unit = Player };
@@ -223,9 +232,11 @@ namespace LBoL.Core.Battle
 
         public void EndPlayerTurn()
         {
+            if (Ended) return;
             endTurnRequested = false;
             foreach (var card in Hand.ToList()) ResolveAll(card.OnTurnEndingInHand(), card);
             Step("Player turn ends", () => Player.TurnEnded.Execute(new UnitEventArgs { Unit = Player }));
+            foreach (var card in Hand.Where(c => c.IsEthereal).ToList()) Resolve(new MoveCardAction(card, CardZone.Exile), null, ActionCause.Turn);
             foreach (var card in Hand.Where(c => !c.Keywords.HasFlag(Keyword.Retain) && !(c.CardType == CardType.Friend && c.Summoned)).ToList())
             {
                 MoveCard(card, CardZone.Discard);
