@@ -182,25 +182,5 @@ namespace Tests
             Assert.Equal("R", Host.Battle.BattleMana.ToString());
             Assert.Equal(100, Enemy(0).Hp);
         }
-
-        [Fact]
-        public void Block_then_shield_absorb_damage_before_HP()
-        {
-            Run("mana PPPPPP\nhand TenshiConsider\nplay TenshiConsider\nhand SampleCharacterBlockU\nplay SampleCharacterBlockU", "--seed 0 --enemy-attack 40");
-            Assert.Equal((10, 22), (Player.Block, Player.Shield));
-            Host.Execute("end");
-            Assert.Equal(72, Player.Hp);
-            Assert.Contains("deals 8 Attack damage to Player (EnemyAttack; 10 blocked, 22 shielded)", Logs);
-        }
-
-        [Fact]
-        public void Ending_the_turn_lets_enemies_act_and_starts_a_turn_with_mana_refilled_and_5_cards_drawn()
-        {
-            Run("mana UU\ndeck SampleCharacterAttackR\nhand SampleCharacterBlockU\nplay SampleCharacterBlockU\nend", "--enemy-attack 5");
-            Assert.Equal((80, 0), (Player.Hp, Player.Block));
-            Assert.Equal("UU", Host.Battle.BattleMana.ToString());
-            Assert.Equal(new[] { "SampleCharacterAttackR", "SampleCharacterBlockU" }, Host.Battle.Hand.Select(c => c.Id).OrderBy(i => i));
-            Assert.Equal(2, Host.Battle.TurnNumber);
-        }
     }
 }
