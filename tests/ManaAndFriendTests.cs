@@ -60,16 +60,16 @@ namespace Tests
         public void Jyoon_summons_for_money_and_HP_debuffs_each_enemy_and_its_ultimate_cuts_max_HP()
         {
             Run($"{Mana}\nhand SampleCharacterJyoon\nplay SampleCharacterJyoon\nplay SampleCharacterJyoon", "--hp 200 --enemies 2");
-            Assert.Equal((193, 10, -4), (Player.Hp, Host.GameRun.Money, InHand("SampleCharacterJyoon").Loyalty));
+            Assert.Equal((193, 10, 0), (Player.Hp, Host.GameRun.Money, InHand("SampleCharacterJyoon").Loyalty));
             Assert.All(Host.Battle.EnemyGroup.All, e => Assert.Equal("Vulnerable 0/2, SpiritNegative 4/0",
                 string.Join(", ", e.StatusEffects.Select(se => $"{se.Id} {se.Level}/{se.Duration}"))));
-            Assert.Equal(6, Se(Player, "Firepower").Level);
+            Assert.Equal(3, Se(Player, "Firepower").Level);
 
             Run($"{Mana}\nhand SampleCharacterJyoon+\nplay SampleCharacterJyoon+\nplay SampleCharacterJyoon+ ultimate", "--hp 200");
             Assert.Equal((200 - 4 - 50, 200, 15), (Player.Hp, Player.MaxHp, Host.GameRun.Money));
-            Run($"{Mana}\nhand SampleCharacterJyoon\nplay SampleCharacterJyoon\nend\nend\nend\nend\nplay SampleCharacterJyoon ultimate", "--hp 200");
-            Assert.Equal((200 - 35 - 50, 180, 50), (Player.Hp, Player.MaxHp, Host.GameRun.Money));
-            Assert.NotNull(Se(Enemy(0), "NextTurnLoseGame"));
+            Run($"{Mana}\nhand SampleCharacterJyoon\nplay SampleCharacterJyoon\nend\nend\nend\nend\nplay SampleCharacterJyoon ultimate", "--hp 200 --enemies 2");
+            Assert.Equal((200 - 35 - 50, 180, 50, 0), (Player.Hp, Player.MaxHp, Host.GameRun.Money, InHand("SampleCharacterJyoon").Loyalty));
+            Assert.All(Host.Battle.EnemyGroup.All, e => Assert.NotNull(Se(e, "NextTurnLoseGame")));
         }
 
         [Fact]
@@ -91,7 +91,7 @@ namespace Tests
             Host.Execute("play SampleCharacterShion");
             Assert.All(Host.Battle.EnemyGroup.All, e => Assert.Equal("Weak 0/2, TempFirepowerNegative 4/0",
                 string.Join(", ", e.StatusEffects.Select(se => $"{se.Id} {se.Level}/{se.Duration}"))));
-            Assert.Equal((6, -3), (Se(Player, "Spirit").Level, InHand("SampleCharacterShion").Loyalty));
+            Assert.Equal((3, 0), (Se(Player, "Spirit").Level, InHand("SampleCharacterShion").Loyalty));
 
             Run($"{Mana}\nhand SampleCharacterShion+\nplay SampleCharacterShion+\nend\nend\nend\nplay SampleCharacterShion+ ultimate");
             var invincible = Se(Player, "Invincible");

@@ -43,7 +43,7 @@ namespace SampleCharacterMod.StatusEffects
 
         public IEnumerable<BattleAction> OnPlayerTurnStarted(UnitEventArgs args)
         {
-            if (Battle.DrawZone.Count > 0)
+            if (Battle.DrawZone.Count > 0 && Count > 0)
             {
                 // Clamped to the draw pile size. With Count 5 and 3 cards in the draw pile,
                 // exactly 3 are picked and 2 remain.

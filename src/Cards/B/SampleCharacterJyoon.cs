@@ -140,51 +140,54 @@ namespace SampleCharacterMod.Cards.B
         protected override IEnumerable<BattleAction> Actions(UnitSelector selector, ManaGroup consumingMana,
             Interaction precondition)
         {
-            foreach (var enemy in Battle.AllAliveEnemies)
+            // A null precondition counts as the active choice. Otherwise it must be a
+            // MiniSelectCardInteraction whose selected token decides active or ultimate.
+            if (precondition == null || ((MiniSelectCardInteraction)precondition).SelectedCard.FriendToken == FriendToken.Active)
             {
-                // A null precondition counts as the active choice. Otherwise it must be a
-                // MiniSelectCardInteraction whose selected token decides active or ultimate.
-                if (precondition == null || ((MiniSelectCardInteraction)precondition).SelectedCard.FriendToken == FriendToken.Active)
+                Loyalty += ActiveCost;
+                
+                foreach (var enemy in Battle.AllAliveEnemies)
                 {
-                    Loyalty += ActiveCost;
-                    
                     yield return DebuffAction<Vulnerable>(enemy, 0, Value4);
                     yield return DebuffAction<SpiritNegative>(enemy, Value5);
-                    yield return BuffAction<Firepower>(Value6);
+                }
+                yield return BuffAction<Firepower>(Value6);
 
-                    yield return SkillAnime;
+                yield return SkillAnime;
+            }
+            else
+            {
+                Loyalty += UltimateCost;
+                UltimateUsed = true;
+                
+                yield return SacrificeAction(Value7);
+                
+                var player = Battle.Player;
+                
+                // A maximum HP no greater than Value8 kills the player outright.
+                if (player.MaxHp <= Value8)
+                {
+                    yield return new ForceKillAction(Battle.Player, Battle.Player);
                 }
                 else
                 {
-                    Loyalty += UltimateCost;
-                    UltimateUsed = true;
-                    
-                    yield return SacrificeAction(Value7);
-                    
-                    var player = Battle.Player;
-                    
-                    // A maximum HP no greater than Value8 kills the player outright.
-                    if (player.MaxHp <= Value8)
+                    // HP is capped at the new maximum. With MaxHp 60, Hp 55 and Value8 20,
+                    // both become 40; with Hp 30 it stays 30 and max drops to 40.
+                    if (player.MaxHp - Value8 < player.Hp)
                     {
-                        yield return new ForceKillAction(Battle.Player, Battle.Player);
+                        GameRun.SetHpAndMaxHp(player.MaxHp - Value8, player.MaxHp - Value8);
                     }
                     else
                     {
-                        // HP is capped at the new maximum. With MaxHp 60, Hp 55 and Value8 20,
-                        // both become 40; with Hp 30 it stays 30 and max drops to 40.
-                        if (player.MaxHp - Value8 < player.Hp)
-                        {
-                            GameRun.SetHpAndMaxHp(player.MaxHp - Value8, player.MaxHp - Value8);
-                        }
-                        else
-                        {
-                            GameRun.SetHpAndMaxHp(player.Hp, player.MaxHp - Value8);  
-                        }
+                        GameRun.SetHpAndMaxHp(player.Hp, player.MaxHp - Value8);  
                     }
-
-                    yield return new ApplyStatusEffectAction<NextTurnLoseGame>(enemy, 0, 0, 0, 0, 0.2f);
-                    yield return SkillAnime;
                 }
+
+                foreach (var enemy in Battle.AllAliveEnemies)
+                {
+                    yield return new ApplyStatusEffectAction<NextTurnLoseGame>(enemy, 0, 0, 0, 0, 0.2f);
+                }
+                yield return SkillAnime;
             }
         }
 

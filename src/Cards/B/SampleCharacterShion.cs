@@ -134,16 +134,16 @@ namespace SampleCharacterMod.Cards.B
             // token decides.
             if (precondition == null || ((MiniSelectCardInteraction)precondition).SelectedCard.FriendToken == FriendToken.Active)
             {
+                Loyalty += ActiveCost;
+
                 foreach (var enemy in Battle.AllAliveEnemies)
                 {
-                    Loyalty += ActiveCost;
-
                     yield return new ApplyStatusEffectAction<Weak>(enemy, 0, Value4, 0, 0, 0.2f);
                     yield return new ApplyStatusEffectAction<TempFirepowerNegative>(enemy, Value5, 0, 0, 0, 0.2f);
-                    yield return BuffAction<Spirit>(Value6);
-
-                    yield return SkillAnime;
                 }
+                yield return BuffAction<Spirit>(Value6);
+
+                yield return SkillAnime;
             }
             else
             {
