@@ -110,10 +110,8 @@ namespace SampleCharacterMod.Cards
 			// Counts one use. At zero the card leaves both the run deck and the battle. Otherwise
 			// the deck copy takes the new count, so it carries past this battle. A null counter
 			// never reaches the removal branch.
-			int? num = DeckCounter - 1;
-			DeckCounter = num;
-			int num2 = 0;
-			if (num.GetValueOrDefault() == num2 & num.HasValue)
+			DeckCounter--;
+			if (DeckCounter == 0)
 			{
 				// The deck copy can be absent, so removal and syncing both skip it.
 				if (deckCardByInstanceId != null)

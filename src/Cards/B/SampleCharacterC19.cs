@@ -97,8 +97,7 @@ namespace SampleCharacterMod.Cards.B
 			// Loyalty rises once per call, before the loop, so FriendPassiveTimes repeats the buff
 			// but not the gain. At 2 times and Value1 3: two buffs of 3, loyalty +1.
 			this.Loyalty += PassiveCost;
-			int num;
-			for (int i = 0; i < this.Battle.FriendPassiveTimes; i = num)
+			for (int i = 0; i < this.Battle.FriendPassiveTimes; i++)
 			{
 				// Rechecked on every pass so the loop stops once the battle is decided.
 				if (this.Battle.BattleShouldEnd)
@@ -106,7 +105,6 @@ namespace SampleCharacterMod.Cards.B
 					yield break;
 				}
 				yield return this.BuffAction<TempElectric>(Value1, 0, 0, 0, 0.2f);
-				num = i + 1;
 			}
 			yield break;
 		}
