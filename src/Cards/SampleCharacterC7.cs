@@ -77,13 +77,13 @@ namespace SampleCharacterMod.Cards
 			var colorList = ManaColors.SingleColors.Where(color => consumingMana.GetValue(color) > 0).ToList();
 
 
-			// Spent philosophy plus the synergy bonus adds hits: num - 1 unspent single colours in
-			// SingleColors order, then one Philosophy hit. Colours already listed are skipped.
-			// Example: white plus 2 philosophy gives three hits.
-			var num = consumingMana.Philosophy + GameRun.SynergyAdditionalCount;
-			if (num >= 1)
+			// Spent philosophy plus the synergy bonus adds hits: extraHits - 1 unspent single
+			// colours in SingleColors order, then one Philosophy hit. Colours already listed are
+			// skipped. Example: white plus 2 philosophy gives three hits.
+			var extraHits = consumingMana.Philosophy + GameRun.SynergyAdditionalCount;
+			if (extraHits >= 1)
 			{
-				for (var i = 1; i < num; i++)
+				for (var i = 1; i < extraHits; i++)
 				{
 					foreach (var color in ManaColors.SingleColors)
 					{

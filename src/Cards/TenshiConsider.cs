@@ -60,12 +60,12 @@ namespace SampleCharacterMod.Cards
         protected override IEnumerable<BattleAction> Actions(UnitSelector selector, ManaGroup consumingMana, Interaction precondition)
         {
             // Copied before sampling, so the shared field is never altered by a play.
-            var list2 = _types.ToList();
-            if (list2.Count > 0)
+            var types = _types.ToList();
+            if (types.Count > 0)
             {
                 // Drawn from BattleRng, so the result follows the battle's random stream rather
                 // than a fresh generator.
-                var type = list2.Sample(BattleRng);
+                var type = types.Sample(BattleRng);
                 switch (type)
                 {
                     case 1:

@@ -41,7 +41,7 @@ namespace SampleCharacterMod.StatusEffects
 
         private void OnOwnerTurnEnded(UnitEventArgs args)
         {
-            foreach (var enemies in Battle.AllAliveEnemies)
+            foreach (var enemy in Battle.AllAliveEnemies)
             {
                 var player = Battle.Player;
                 // For example, MaxHp 50 and Hp 38 gives 12 LockedOn on each enemy.
@@ -49,7 +49,7 @@ namespace SampleCharacterMod.StatusEffects
                 // At full HP the count would be zero, so nothing is applied.
                 if (player.Hp < player.MaxHp)
                 {
-                    this.React(new ApplyStatusEffectAction<LockedOn>(enemies, count));
+                    this.React(new ApplyStatusEffectAction<LockedOn>(enemy, count));
                 }
 
             }

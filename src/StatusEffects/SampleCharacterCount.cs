@@ -44,18 +44,18 @@ namespace SampleCharacterMod.StatusEffects
 
         private void OnDamageDealing(DamageDealingEventArgs args)
         {
-            var num = Battle.Player.StatusEffects.Where((StatusEffect se) => se.Type == StatusEffectType.Negative).Count();
+            var negativeCount = Battle.Player.StatusEffects.Where((StatusEffect se) => se.Type == StatusEffectType.Negative).Count();
 
             DamageInfo damageInfo = args.DamageInfo;
             if (args.DamageInfo.DamageType == DamageType.Reaction)
             {
                 // Each negative effect the player has beyond the owner's cuts the owner's reaction
                 // damage by 20%, floored at 40%.
-                if (num > this.NegativeStatusCount)
+                if (negativeCount > this.NegativeStatusCount)
                 {
                     // This is based on Amount. A difference of 2 gives 60%, and a difference of 3
                     // or more gives 40%.
-                    damageInfo.Damage = damageInfo.Amount * Math.Max(1f - (float)(num - this.NegativeStatusCount) / 5f, 0.4f);
+                    damageInfo.Damage = damageInfo.Amount * Math.Max(1f - (float)(negativeCount - this.NegativeStatusCount) / 5f, 0.4f);
                     args.DamageInfo = damageInfo;
                     args.AddModifier(this);
                 }
