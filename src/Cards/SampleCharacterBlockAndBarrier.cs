@@ -41,7 +41,7 @@ namespace SampleCharacterMod.Cards
         {
             // The level of 2 is a literal, not a config value, so upgrading changes only the cost,
             // never the effect applied.
-            yield return new ApplyStatusEffectAction<SampleCharacter315>(Battle.Player, 2, 0, 0, 0, 0.2f); ;
+            yield return new ApplyStatusEffectAction<SampleCharacter315>(Battle.Player, 2, 0, 0, 0, 0.2f);
         }
     }
 }

@@ -218,25 +218,25 @@ namespace SampleCharacterMod.Cards
             // repeat, and the same status can be applied more than once in a single play. Each
             // entry is equally likely. With 144 entries, a given entry has a 1/144 chance per draw
             // and about a 4.1% chance of coming up at least once in six draws.
-            yield return new ApplyStatusEffectAction(status.Item1, Battle.Player, new int?(status.Item2), new int?(0), new int?(0), null, 0f, true);
+            yield return new ApplyStatusEffectAction(status.Item1, Battle.Player, status.Item2, 0, 0, null, 0f, true);
             status = Statuses.Sample(base.GameRun.BattleRng);
             // Every draw reads from the run's BattleRng. Changing how many draws there are, or
             // their order, changes which values later random effects in the same battle receive.
-            yield return new ApplyStatusEffectAction(status.Item1, Battle.Player, new int?(status.Item2), new int?(0), new int?(0), null, 0f, true);
+            yield return new ApplyStatusEffectAction(status.Item1, Battle.Player, status.Item2, 0, 0, null, 0f, true);
             status = Statuses.Sample(base.GameRun.BattleRng);
             // The draws are independent, so an earlier result has no effect on later ones. With
             // the list size fixed, any drawn sequence of six is just as likely as any other.
-            yield return new ApplyStatusEffectAction(status.Item1, Battle.Player, new int?(status.Item2), new int?(0), new int?(0), null, 0f, true);
+            yield return new ApplyStatusEffectAction(status.Item1, Battle.Player, status.Item2, 0, 0, null, 0f, true);
             status = Statuses.Sample(base.GameRun.BattleRng);
             // Only the strength comes from the tuple. Every other argument is fixed, so all
             // statuses are applied the same way apart from their strength.
-            yield return new ApplyStatusEffectAction(status.Item1, Battle.Player, new int?(status.Item2), new int?(0), new int?(0), null, 0f, true);
+            yield return new ApplyStatusEffectAction(status.Item1, Battle.Player, status.Item2, 0, 0, null, 0f, true);
             status = Statuses.Sample(base.GameRun.BattleRng);
-            yield return new ApplyStatusEffectAction(status.Item1, Battle.Player, new int?(status.Item2), new int?(0), new int?(0), null, 0f, true);
+            yield return new ApplyStatusEffectAction(status.Item1, Battle.Player, status.Item2, 0, 0, null, 0f, true);
             status = Statuses.Sample(base.GameRun.BattleRng);
             // This is the sixth and last draw. The boon count comes from these six copied pairs,
             // so changing it means adding or removing whole draw-and-apply pairs.
-            yield return new ApplyStatusEffectAction(status.Item1, Battle.Player, new int?(status.Item2), new int?(0), new int?(0), null, 0f, true);
+            yield return new ApplyStatusEffectAction(status.Item1, Battle.Player, status.Item2, 0, 0, null, 0f, true);
 
         }
     }

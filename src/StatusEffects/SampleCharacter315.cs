@@ -79,7 +79,7 @@ namespace SampleCharacterMod.StatusEffects
 		{
 			if (!this.Highlight)
 			{
-				yield return new ApplyStatusEffectAction<NextTurnLoseGame>(Battle.Player, new int?(0), new int?(0), new int?(0), new int?(0), 0.2f, true);
+				yield return new ApplyStatusEffectAction<NextTurnLoseGame>(Battle.Player, 0, 0, 0, 0, 0.2f, true);
 			}
 		}
 

@@ -55,7 +55,7 @@ namespace SampleCharacterMod.StatusEffects
                 {
                     // This is based on Amount. A difference of 2 gives 60%, and a difference of 3
                     // or more gives 40%.
-                    damageInfo.Damage = damageInfo.Amount * Math.Max(1f - (float)(negativeCount - this.NegativeStatusCount) / 5f, 0.4f);
+                    damageInfo.Damage = damageInfo.Amount * Math.Max(1f - (negativeCount - this.NegativeStatusCount) / 5f, 0.4f);
                     args.DamageInfo = damageInfo;
                     args.AddModifier(this);
                 }
@@ -74,7 +74,7 @@ namespace SampleCharacterMod.StatusEffects
                 if (positiveCount > this.PositiveStatusCount)
                 {
                     // For example, a difference of 2 gives 1.5x.
-                    damageInfo.Damage = damageInfo.Amount * (1f + (float)(positiveCount - this.PositiveStatusCount) / 4f);
+                    damageInfo.Damage = damageInfo.Amount * (1f + (positiveCount - this.PositiveStatusCount) / 4f);
                     args.DamageInfo = damageInfo;
                     args.AddModifier(this);
                 }

@@ -79,8 +79,8 @@ namespace SampleCharacterMod.StatusEffects
         /// </summary>
         private void OnOwnerTurnStarted(UnitEventArgs args)
         {
-            this.React(new ApplyStatusEffectAction<TempFirepower>(this.Owner, new int?(this.Count*2), null, null, null, 0f, true));
-            this.React(new ApplyStatusEffectAction<TempSpirit>(this.Owner, new int?(this.Count * 2), null, null, null, 0f, true));
+            this.React(new ApplyStatusEffectAction<TempFirepower>(this.Owner, this.Count*2, null, null, null, 0f, true));
+            this.React(new ApplyStatusEffectAction<TempSpirit>(this.Owner, this.Count * 2, null, null, null, 0f, true));
             this.React(new RemoveStatusEffectAction(this, true, 0.1f));
         }
     }
