@@ -75,16 +75,15 @@ namespace SampleCharacterMod.Cards
 	public sealed class SampleCharacterGraze2 : SampleCharacterCard
 	{
 		/// <summary>
-		/// Applies three self-debuffs at 2 and 2, then 7 Firepower. These numbers are written here
-		/// and do not follow Value1 (2) or Value2 (7), so editing those config values does not
-		/// change what the card does.
+		/// Applies three self-debuffs at Value1 (2) and Value1, then Value2 (7) Firepower. No
+		/// upgraded values are set, so the upgrade changes only the cost.
 		/// </summary>
 		protected override IEnumerable<BattleAction> Actions(UnitSelector selector, ManaGroup consumingMana, Interaction precondition)
 		{
-			yield return DebuffAction<Vulnerable>(Battle.Player, 2, 2);
-			yield return DebuffAction<SpiritNegative>(Battle.Player, 2, 2);
-			yield return DebuffAction<Fragil>(Battle.Player, 2, 2);
-			yield return BuffAction<Firepower>(7);
+			yield return DebuffAction<Vulnerable>(Battle.Player, Value1, Value1);
+			yield return DebuffAction<SpiritNegative>(Battle.Player, Value1, Value1);
+			yield return DebuffAction<Fragil>(Battle.Player, Value1, Value1);
+			yield return BuffAction<Firepower>(Value2);
 		}
 	}
 }

@@ -79,12 +79,11 @@ namespace SampleCharacterMod.Cards
 		}
 		protected override IEnumerable<BattleAction> Actions(UnitSelector selector, ManaGroup consumingMana, Interaction precondition)
 		{
-			// Both multipliers come from the same consumed mana. If SynergyAmount gives 3, the
+			// One multiplier from the consumed mana serves both. If SynergyAmount gives 3, the
 			// card sacrifices 15 and gains 48 money, or 90 money when upgraded.
 			int times = SynergyAmount(consumingMana, ManaColor.Any);
-			int times2 = SynergyAmount(consumingMana, ManaColor.Any);
 			yield return base.SacrificeAction(times* Value1);
-			yield return new GainMoneyAction(times2* Value2);
+			yield return new GainMoneyAction(times* Value2);
 		}
 
 
