@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Jobs 2 to 16, 31, 35 and 36: attacks, defense, buffs and ultimate skills.</summary>
+    /// <summary>Attacks, defense, buffs and ultimate skills.</summary>
     public class BattleTests : HostTest
     {
         private const string Mana = "mana PPPPPPPPPPPPPPPPPPPP";

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Jobs 28, 29 and 32 to 34: mana, money, the run's deck and friend cards.</summary>
+    /// <summary>Mana, money, the run's deck and friend cards.</summary>
     public class ManaAndFriendTests : HostTest
     {
         private const string Mana = "mana PPPPPPPPPPPPPPPPPPPP";

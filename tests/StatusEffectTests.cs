@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Jobs 17 to 27, 30 and 37 to 41: status effects that react to turns, draws, cards and damage.</summary>
+    /// <summary>Status effects that react to turns, draws, cards and damage.</summary>
     public class StatusEffectTests : HostTest
     {
         private const string Mana = "mana PPPPPPPPPPPPPPPPPPPP";
